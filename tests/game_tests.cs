@@ -1,3 +1,4 @@
+using System.Collections.Concurrent;
 using console_games;
 using console_games.games;
 using Xunit;
@@ -8,9 +9,15 @@ using Xunit;
 namespace console_games.tests;
 
 // Answers each read from what the game has written so far; null ends the input.
-class player(StringWriter output, Func<string[], string?> answer) : TextReader
+class game_player(StringWriter output, Func<string[], string?> answer) : TextReader
 {
     public override string? ReadLine() => answer(output.ToString().Split('\n', StringSplitOptions.TrimEntries | StringSplitOptions.RemoveEmptyEntries));
+}
+
+// Gives each line once and blocks while it has none, as a console does.
+class waiting_reader(BlockingCollection<string> lines) : TextReader
+{
+    public override string? ReadLine() => lines.Take();
 }
 
 public class game_tests
@@ -71,10 +78,26 @@ public class game_tests
     {
         // Types the shown letter, then a wrong one, the shown one again, then ends the input.
         int reads = 0;
-        string[] output = play(o => new player(o, lines => reads++ switch { 0 or 2 => lines[^1], 1 => "A", _ => null }), game_runner.run_typing_game);
+        string[] output = play(o => new game_player(o, lines => reads++ switch { 0 or 2 => lines[^1], 1 => "A", _ => null }), game_runner.run_typing_game);
         Assert.Equal(2, output.Count(l => l == "Correct! You are going faster!"));
         Assert.Equal(5, output.Count(l => l == "That is incorrect"));
         Assert.Equal("You faild 5 times you lost! You got 2 correct.", output[^1]);
+    }
+
+    [Fact]
+    public void typing_answer_after_a_timeout_is_not_lost()
+    {
+        BlockingCollection<string> lines = new();
+        char[] letters = [];
+        string[] output = play(_ => new waiting_reader(lines), () =>
+        {
+            typing_reaction reaction = new();
+            char timed_out = reaction.get_letter();
+            lines.Add("q");
+            letters = [timed_out, reaction.get_letter()];
+        });
+        Assert.Equal(['\0', 'q'], letters);
+        Assert.Equal("You ran out of time. Moving to the next character", output[^1]);
     }
 
     [Fact]
@@ -82,7 +105,7 @@ public class game_tests
     {
         // Answers the first sum right and every later one wrong.
         int reads = 0;
-        string[] output = play(o => new player(o, lines => reads++ == 0 ? lines[^2].Split(" + ").Sum(int.Parse).ToString() : "-1"), game_runner.run_math_game);
+        string[] output = play(o => new game_player(o, lines => reads++ == 0 ? lines[^2].Split(" + ").Sum(int.Parse).ToString() : "-1"), game_runner.run_math_game);
         Assert.Single(output, "Correct! Nice job!");
         Assert.Equal(5, output.Count(l => l == "That is incorrect"));
         Assert.Equal("You are out of trys, you lost!", output[^1]);

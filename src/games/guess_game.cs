@@ -60,6 +60,7 @@ class typing_reaction
     private int fails;
     public int total;
     private Random rand = new();
+    private Task<string?>? input_task;
     public typing_reaction()
     {
         Console.WriteLine("Welcome to the typing game! " +
@@ -81,12 +82,16 @@ class typing_reaction
 
     public char get_letter()
     {
-        // ReadLine runs on its own task so the wait can time out; after a timeout that read stays
-        // pending and may take the next line typed.
-        Task<string?> input_task = Task.Run(() => Console.ReadLine());
+        // ReadLine runs on its own task so the wait can time out; after a timeout that read is kept
+        // and waited on for the next letter.
+        input_task ??= Task.Run(() => Console.ReadLine());
         // The limit drops 100 ms per correct answer: 1000 ms at zero correct, 500 ms at five.
         // char.Parse throws unless the line is exactly one character.
-        if (input_task.Wait(1000 - (100 * total)) && input_task.Result != null) return char.Parse(input_task.Result);
+        if (input_task.Wait(1000 - (100 * total)) && input_task.Result is string line)
+        {
+            input_task = null;
+            return char.Parse(line);
+        }
         Console.WriteLine("You ran out of time. Moving to the next character");
         // default is '\0', which never matches a generated letter, so a timeout counts as a fail.
         return default;
