@@ -11,7 +11,7 @@ namespace console_games.tests;
 // Answers each read from what the game has written so far; null ends the input.
 class game_player(StringWriter output, Func<string[], string?> answer) : TextReader
 {
-    public override string? ReadLine() => answer(output.ToString().Split('\n', StringSplitOptions.TrimEntries | StringSplitOptions.RemoveEmptyEntries));
+    public override string? ReadLine() => answer(game_tests.lines(output));
 }
 
 // Gives each line once and blocks while it has none, as a console does.
@@ -28,8 +28,11 @@ public class game_tests
         Console.SetOut(output);
         Console.SetIn(input(output));
         game();
-        return output.ToString().Split('\n', StringSplitOptions.TrimEntries | StringSplitOptions.RemoveEmptyEntries);
+        return lines(output);
     }
+
+    // What the game has written, a line each, without blank lines.
+    internal static string[] lines(StringWriter output) => output.ToString().Split('\n', StringSplitOptions.TrimEntries | StringSplitOptions.RemoveEmptyEntries);
 
     static string[] play(string input, Action game) => play(_ => new StringReader(input), game);
 
