@@ -12,9 +12,9 @@ class Program
         Console.WriteLine("Please select a game to play. games. 1. guess the number. " +
             "2. Typing reaction. 3. Math game. 4. rock paper sizzers.");
 
-        // int.Parse throws on input that is not a whole number, and any number other than 1 to 4
+        // Input that is not a whole number leaves choice at 0, and any number other than 1 to 4
         // falls through every branch, so the program ends without running a game.
-        int choice = int.Parse(Console.ReadLine());
+        int.TryParse(Console.ReadLine(), out int choice);
 
         if (choice == 1) game_runner.run_guess_game();
         else if (choice == 2) game_runner.run_typing_game();

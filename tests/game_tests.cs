@@ -47,6 +47,8 @@ public class game_tests
             Assert.StartsWith("Welcome to console games!", output[0]);
             Assert.StartsWith(welcomes[i], output[2]);
         }
+        // A choice that is not a number ends the program like any other choice outside 1 to 4.
+        Assert.Equal(2, play("abc\n", () => typeof(game_runner).Assembly.EntryPoint!.Invoke(null, null)).Length);
     }
 
     [Fact]
