@@ -81,9 +81,9 @@ public class game_tests
     [Fact]
     public void typing_game_counts_correct_letters_until_five_fails()
     {
-        // Types the shown letter, then a wrong one, the shown one again, then ends the input.
+        // Types the shown letter, then a wrong one, the shown one again, an empty line, then ends the input.
         int reads = 0;
-        string[] output = play(o => new game_player(o, lines => reads++ switch { 0 or 2 => lines[^1], 1 => "A", _ => null }), game_runner.run_typing_game);
+        string[] output = play(o => new game_player(o, lines => reads++ switch { 0 or 2 => lines[^1], 1 => "A", 3 => "", _ => null }), game_runner.run_typing_game);
         Assert.Equal(2, output.Count(l => l == "Correct! You are going faster!"));
         Assert.Equal(5, output.Count(l => l == "That is incorrect"));
         Assert.Equal("You faild 5 times you lost! You got 2 correct.", output[^1]);

@@ -86,11 +86,11 @@ class typing_reaction
         // and waited on for the next letter.
         input_task ??= Task.Run(() => Console.ReadLine());
         // The limit drops 100 ms per correct answer: 1000 ms at zero correct, 500 ms at five.
-        // char.Parse throws unless the line is exactly one character.
+        // A line that is not exactly one character gives default, so it counts as a fail.
         if (input_task.Wait(1000 - (100 * total)) && input_task.Result is string line)
         {
             input_task = null;
-            return char.Parse(line);
+            return char.TryParse(line, out char letter) ? letter : default;
         }
         Console.WriteLine("You ran out of time. Moving to the next character");
         // default is '\0', which never matches a generated letter, so a timeout counts as a fail.
