@@ -41,14 +41,15 @@ public class game_tests
     {
         string[] inputs = ["1\n5\n5\n5\n", "2\n", "3\n", "4\n1\n"];
         string[] welcomes = ["Welcome too guess", "Welcome to the typing game!", "Welcome to the math game!", "Welcome to rock paper sizzers."];
+        Action main = () => typeof(game_runner).Assembly.EntryPoint!.Invoke(null, null);
         for (int i = 0; i < 4; i++)
         {
-            string[] output = play(inputs[i], () => typeof(game_runner).Assembly.EntryPoint!.Invoke(null, null));
+            string[] output = play(inputs[i], main);
             Assert.StartsWith("Welcome to console games!", output[0]);
             Assert.StartsWith(welcomes[i], output[2]);
         }
         // A choice that is not a number ends the program like any other choice outside 1 to 4.
-        Assert.Equal(2, play("abc\n", () => typeof(game_runner).Assembly.EntryPoint!.Invoke(null, null)).Length);
+        Assert.Equal(2, play("abc\n", main).Length);
     }
 
     [Fact]
