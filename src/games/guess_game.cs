@@ -146,9 +146,9 @@ class math_game
         // the sum is 0.
         return response;
     }
-    public bool valadate(int input, int output)
+    public bool valadate(int output, int input)
     {
-        if (input != output)
+        if (output != input)
         {
             Console.WriteLine("That is incorrect");
             fails += 1;
